@@ -1,0 +1,21 @@
+using Android.Content;
+using SBASAdmin.Droid;
+using Xamarin.Forms;
+using Android.Provider;
+using static Android.Provider.Settings;
+
+namespace SBASAdmin.Droid
+{
+    public class AndroidDevice : IDevice
+    {
+        /// <summary>
+        /// Returns the Android ID from secure settings.
+        /// </summary>
+        public string GetIdentifier()
+        {
+            var id = Secure.GetString(Forms.Context.ContentResolver, Secure.AndroidId);
+
+            return id;
+        }
+    }
+}

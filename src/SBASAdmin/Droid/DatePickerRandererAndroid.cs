@@ -1,0 +1,29 @@
+using Android.Content;
+using Android.Text;
+using Android.Text.Method;
+using Android.Widget;
+using SBASAdmin;
+using SBASAdmin.Droid;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+
+namespace SBASAdmin.Droid
+{ 
+    /// <summary>
+    /// Android renderer for DatePicker; it adds nothing to the base renderer yet and only passes
+    /// the element change through.
+    /// </summary>
+    public class DatePickerRandererAndroid : DatePickerRenderer
+    {
+        public DatePickerRandererAndroid(Context context) : base(context)
+        {
+        }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<DatePicker> e)
+        {
+            base.OnElementChanged(e);
+        }
+    }
+   
+}

@@ -1,0 +1,12 @@
+namespace SBASAdmin.Droid.Services
+{
+    /// <summary>
+    /// Placeholder with no behaviour.
+    /// </summary>
+    public class AndroidHttp
+    {
+        public void Post()
+        {
+        }
+    }
+}
