@@ -1,6 +1,4 @@
 using Android.Content;
-using Android.Text;
-using Android.Text.Method;
 using Android.Widget;
 using SBASAdmin;
 using SBASAdmin.Droid;

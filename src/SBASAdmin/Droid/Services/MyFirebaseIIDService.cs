@@ -2,7 +2,6 @@ using System;
 
 using Android.App;
 using Firebase.Iid;
-using Android.Util;
 using Xamarin.Forms;
 
 namespace SBASAdmin.Droid.Services

@@ -3,14 +3,11 @@ using System.Linq;
 
 using Android.App;
 using Firebase.Messaging;
-using Android.Util;
-using Org.Json;
 using Android.Media;
 using Android.Content;
 using welreBex.Droid;
 using Android.Graphics;
 
-using AndroidX.Core.Content;
 using Xamarin.Forms;
 
 namespace SBASAdmin.Droid.Services

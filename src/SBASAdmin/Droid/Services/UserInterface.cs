@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 
 using welreBex.Droid;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;

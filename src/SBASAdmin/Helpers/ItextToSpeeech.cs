@@ -1,0 +1,7 @@
+namespace SBASAdmin.Helpers
+{
+    public interface ItextToSpeeech
+    {
+        void Speak(string text);
+    }
+}

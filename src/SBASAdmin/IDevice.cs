@@ -1,0 +1,7 @@
+namespace SBASAdmin
+{
+    public interface IDevice
+    {
+        string GetIdentifier();
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace SBASAdmin
+{
+    public class LoginPage : ContentPage
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace SBASAdmin.Pages.Dashboard
+{
+    public class FleetViewPage : ContentPage
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+
+namespace SBASAdmin.Services
+{
+    public interface IUserInterface
+    {
+        void SetStatusBar(Color background, bool isDark);
+        void SetStatusBarVisibility(bool visibility);
+    }
+}

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace SBASAdmin.Views
+{
+    public class DataInfoPage : ContentPage
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace SBASAdmin.Views
+{
+    public class ResizeableFontLabel : Label
+    {
+        public int LineNumber { get; set; }
+    }
+}
