@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
 using Android.Gms.Common;
 using Android.OS;
+using Android.Provider;
+using Android.Speech.Tts;
 using Android.Views;
 using Firebase.Iid;
 using Firebase.Messaging;
@@ -15,8 +19,11 @@ using Plugin.NFC;
 using Plugin.Permissions;
 using SBASAdmin;
 using SBASAdmin.Common;
+using SBASAdmin.Droid;
 using SBASAdmin.Droid.Services;
+using SBASAdmin.Helpers;
 using SBASAdmin.Pages.Dashboard;
+using SBASAdmin.Services;
 using SBASAdmin.Views;
 using welreBex.Droid;
 using Xamarin.Forms;
@@ -186,6 +193,121 @@ namespace welreBex.Droid.Tests
             Assert.Same(bus, factory.ToNative(new BitmapDescriptor { Id = "bus" }));
             Assert.NotSame(bus, factory.ToNative(new BitmapDescriptor { Id = "stop" }));
             Assert.NotSame(factory.ToNative(noId), factory.ToNative(noId));
+        }
+
+        [Fact]
+        public void DeviceIdIsTheAndroidIdFromSecureSettings()
+        {
+            var activity = Start();
+
+            var id = DependencyService.Get<IDevice>().GetIdentifier();
+
+            Assert.NotNull(id);
+            Assert.Equal(Settings.Secure.GetString(activity.ContentResolver, Settings.Secure.AndroidId), id);
+        }
+
+        [Fact]
+        public void ExportIsWrittenThenOfferedInAChooserUnlessItIsHtml()
+        {
+            var activity = Start();
+            var storage = Directory.CreateTempSubdirectory().FullName;
+            Android.OS.Environment.ExternalStorageDirectory = new Java.IO.File(storage);
+            var save = DependencyService.Get<ISave>();
+            var path = Path.Combine(storage, "SBAS Admin Exports", "report.pdf");
+
+            save.Save("report.pdf", "application/pdf", new MemoryStream(new byte[] { 1, 2, 3 }));
+            save.Save("report.pdf", "application/pdf", new MemoryStream(new byte[] { 4, 5 }));
+            save.Save("report.html", "application/html", new MemoryStream(new byte[] { 6 }));
+
+            Assert.Equal(new byte[] { 4, 5 }, File.ReadAllBytes(path));
+            Assert.True(File.Exists(Path.ChangeExtension(path, "html")));
+            Assert.Equal(2, activity.StartedActivities.Count);
+            var chooser = activity.StartedActivities.Last();
+            Assert.Equal(Intent.ActionChooser, chooser.Action);
+            Assert.Equal((Intent.ActionView, "file://" + path.Replace(" ", "%20"), "application/pdf"), (chooser.Target.Action, chooser.Target.Data.ToString(), chooser.Target.Type));
+        }
+
+        [Fact]
+        public void FirstTextIsSpokenOnceTheEngineIsReadyAndLaterOnesAtOnce()
+        {
+            Start();
+            TextToSpeech.Spoken.Clear();
+            var speech = DependencyService.Get<ItextToSpeeech>();
+
+            speech.Speak("Bus 4 has arrived");
+            Assert.Empty(TextToSpeech.Spoken);
+            Assert.True(SpinWait.SpinUntil(() => TextToSpeech.Spoken.Count == 1, 5000));
+            speech.Speak("Bus 5 has arrived");
+
+            Assert.Equal(new[] { "Bus 4 has arrived", "Bus 5 has arrived" }, TextToSpeech.Spoken);
+        }
+
+        [Fact]
+        public void StatusBarColourTextAndVisibilityAreSet()
+        {
+            var activity = Start();
+            var window = activity.Window;
+            var ui = DependencyService.Get<IUserInterface>();
+            window.DecorView.SystemUiVisibility = (StatusBarVisibility)0x4;
+
+            ui.SetStatusBar(Color.Red, true);
+            Assert.Equal(Color.Red.ToAndroid(), window.StatusBarColor);
+            Assert.Equal((StatusBarVisibility)(0x4 | (int)SystemUiFlags.LightStatusBar), window.DecorView.SystemUiVisibility);
+            ui.SetStatusBar(Color.Red, false);
+            Assert.Equal((StatusBarVisibility)0x4, window.DecorView.SystemUiVisibility);
+
+            ui.SetStatusBarVisibility(false);
+            Assert.True(window.Flags.HasFlag(WindowManagerFlags.Fullscreen));
+            ui.SetStatusBarVisibility(true);
+            Assert.False(window.Flags.HasFlag(WindowManagerFlags.Fullscreen));
+        }
+
+        [Fact]
+        public void OrientationFollowsTheMainPage()
+        {
+            var activity = Start();
+            Assert.Equal(ScreenOrientation.User, activity.RequestedOrientation);
+
+            foreach (var page in new Page[] { new PrincipalDashboard(), new TokenDisplayPage(), new AttendanceTrendPage(), new FleetViewPage() })
+            {
+                Application.Current.MainPage = new ContentPage();
+                Assert.Equal(ScreenOrientation.Portrait, activity.RequestedOrientation);
+                Application.Current.MainPage = page;
+                Assert.Equal(ScreenOrientation.Landscape, activity.RequestedOrientation);
+            }
+
+            var tv = Start(tv: true);
+            Assert.Equal(ScreenOrientation.Landscape, tv.RequestedOrientation);
+            Application.Current.MainPage = new ContentPage();
+            Assert.Equal(ScreenOrientation.Landscape, tv.RequestedOrientation);
+        }
+
+        [Theory]
+        [InlineData(34)]
+        [InlineData(25)]
+        public void ResizeableLabelAutoSizesUpToItsFontSizeAndNoOtherLabelIsTouched(int sdk)
+        {
+            var activity = Start(sdk: sdk);
+            var label = new ResizeableFontLabel { FontSize = 30, LineNumber = 2 };
+            var plain = new Label();
+
+            Application.Current.MainPage = new ContentPage { Content = new StackLayout { Children = { label, plain } } };
+
+            var control = Assert.IsType<ResizeableFontLabelRenderer>(activity.GetRenderer(label)).Control;
+            Assert.Equal(sdk >= 26 ? 2 : 0, control.Lines);
+            Assert.Equal((1, 30, 1, sdk >= 26 ? 1 : 2), control.AutoSize);
+            Assert.Null(activity.GetRenderer(plain));
+        }
+
+        [Fact]
+        public void DatePickerGetsItsRenderer()
+        {
+            var activity = Start();
+            var picker = new DatePicker();
+
+            Application.Current.MainPage = new ContentPage { Content = picker };
+
+            Assert.Same(picker, Assert.IsType<DatePickerRandererAndroid>(activity.GetRenderer(picker)).Element);
         }
     }
 }

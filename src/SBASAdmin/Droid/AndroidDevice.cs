@@ -4,6 +4,8 @@ using Xamarin.Forms;
 using Android.Provider;
 using static Android.Provider.Settings;
 
+[assembly: Dependency(typeof(AndroidDevice))]
+
 namespace SBASAdmin.Droid
 {
     public class AndroidDevice : IDevice

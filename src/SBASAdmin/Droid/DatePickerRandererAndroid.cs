@@ -5,6 +5,7 @@ using SBASAdmin.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(DatePicker), typeof(DatePickerRandererAndroid))]
 
 namespace SBASAdmin.Droid
 { 

@@ -7,6 +7,8 @@ using SBASAdmin.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(ResizeableFontLabel), typeof(ResizeableFontLabelRenderer))]
+
 namespace SBASAdmin.Droid
 {
     /// <summary>

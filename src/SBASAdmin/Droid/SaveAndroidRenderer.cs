@@ -9,6 +9,8 @@ using SBASAdmin.Droid;
 using Xamarin.Forms;
 using Environment = Android.OS.Environment;
 
+[assembly: Dependency(typeof(SaveAndroidRenderer))]
+
 namespace SBASAdmin.Droid
 {
     /// <summary>

@@ -8,6 +8,8 @@ using SBASAdmin.Droid;
 using SBASAdmin.Helpers;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(TtImplementation))]
+
 namespace SBASAdmin.Droid
 {
     /// <summary>

@@ -6,6 +6,8 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(ContentPage), typeof(SBASAdmin.Droid.Renderers.OrientationPageRenderer))]
+
 namespace SBASAdmin.Droid.Renderers
 {
     /// <summary>

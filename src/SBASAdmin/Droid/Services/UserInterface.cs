@@ -9,6 +9,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Dependency(typeof(SBASAdmin.Droid.Services.UserInterface))]
 
 namespace SBASAdmin.Droid.Services
 {
