@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.StaticFiles;
 using Android.Content;
@@ -15,7 +14,6 @@ using Android.Views;
 
 namespace Android.App
 {
-    [AttributeUsage(AttributeTargets.Class)]
     public sealed class ActivityAttribute : Attribute
     {
         public string Label { get; set; }
@@ -26,13 +24,11 @@ namespace Android.App
         public bool Exported { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Class)]
     public sealed class ServiceAttribute : Attribute
     {
         public bool Exported { get; set; }
     }
 
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class IntentFilterAttribute : Attribute
     {
         public IntentFilterAttribute(string[] actions)
@@ -79,7 +75,7 @@ namespace Android.App
         }
     }
 
-    /// <summary>Calls an activity's lifecycle methods, as Android does.</summary>
+    // Calls an activity's lifecycle methods, as Android does.
     public class Instrumentation
     {
         public void CallActivityOnCreate(Activity activity, Bundle icicle) => activity.OnCreate(icicle);
@@ -93,7 +89,7 @@ namespace Android.App
 
     public static class UiModeManager
     {
-        /// <summary>Setting: the device's mode; TypeTelevision makes it a TV.</summary>
+        // Setting: the device's mode; TypeTelevision makes it a TV.
         public static Android.Content.Res.UiMode CurrentModeType { get; set; } = Android.Content.Res.UiMode.TypeNormal;
     }
 
@@ -126,21 +122,22 @@ namespace Android.App
         }
 
         public string Id { get; }
-        public Android.Net.Uri Sound { get; private set; }
         public NotificationVisibility LockscreenVisibility { get; set; }
 
         public void EnableVibration(bool vibration)
         {
         }
 
-        public void SetSound(Android.Net.Uri sound, Android.Media.AudioAttributes audioAttributes) => Sound = sound;
+        public void SetSound(Android.Net.Uri sound, Android.Media.AudioAttributes audioAttributes)
+        {
+        }
     }
 
     public class NotificationManager
     {
         static readonly NotificationManager device = new NotificationManager();
 
-        /// <summary>Posted notifications by tag and id, and the channels made.</summary>
+        // Posted notifications by tag and id, and the channels made.
         public Dictionary<(string Tag, int Id), Notification> Active { get; } = new Dictionary<(string, int), Notification>();
         public List<NotificationChannel> Channels { get; } = new List<NotificationChannel>();
 
@@ -197,7 +194,7 @@ namespace Android.Content
         public ContentResolver ContentResolver { get; } = new ContentResolver();
         public Android.Content.Res.Resources Resources { get; } = new Android.Content.Res.Resources();
 
-        /// <summary>The intents this context started, oldest first.</summary>
+        // The intents this context started, oldest first.
         public List<Intent> StartedActivities { get; } = new List<Intent>();
 
         public void StartActivity(Intent intent) => StartedActivities.Add(intent);
@@ -234,7 +231,7 @@ namespace Android.Content
         public Android.Net.Uri Data { get; private set; }
         public string Type { get; private set; }
 
-        /// <summary>The intent a chooser offers to open.</summary>
+        // The intent a chooser offers to open.
         public Intent Target { get; private set; }
 
         public Intent AddFlags(ActivityFlags flags) => this;
@@ -373,7 +370,7 @@ namespace Android.OS
     {
         public static class VERSION
         {
-            /// <summary>Setting: the device's API level.</summary>
+            // Setting: the device's API level.
             public static BuildVersionCodes SdkInt { get; set; } = (BuildVersionCodes)34;
         }
     }
@@ -382,10 +379,10 @@ namespace Android.OS
     {
         static Java.IO.File externalStorage = new Java.IO.File(Path.Combine(Path.GetTempPath(), "welreBex-sdcard"));
 
-        /// <summary>Setting: whether external storage is emulated.</summary>
+        // Setting: whether external storage is emulated.
         public static bool IsExternalStorageEmulated { get; set; } = true;
 
-        /// <summary>Setting: a folder on this machine, made when missing.</summary>
+        // Setting: a folder on this machine, made when missing.
         public static Java.IO.File ExternalStorageDirectory
         {
             get
@@ -419,7 +416,6 @@ namespace Android.Provider
 
 namespace Android.Runtime
 {
-    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
     public sealed class GeneratedEnumAttribute : Attribute
     {
     }
@@ -521,14 +517,8 @@ namespace Android.Webkit
 
         public static MimeTypeMap Singleton { get; } = new MimeTypeMap();
 
-        // The extension of the URL's last segment, or "" when it has none or holds other characters.
-        public static string GetFileExtensionFromUrl(string url)
-        {
-            var name = url.Split('#')[0].Split('?')[0];
-            name = name.Substring(name.LastIndexOf('/') + 1);
-            var dot = name.LastIndexOf('.');
-            return dot >= 0 && Regex.IsMatch(name, @"^[A-Za-z0-9_.()%\-]+$") ? name.Substring(dot + 1) : "";
-        }
+        // The extension of the URL's last segment, without its query or fragment.
+        public static string GetFileExtensionFromUrl(string url) => Path.GetExtension(url.Split('#')[0].Split('?')[0]).TrimStart('.');
 
         public string GetMimeTypeFromExtension(string extension) => types.TryGetContentType("." + extension, out var type) ? type : null;
     }
@@ -576,7 +566,7 @@ namespace Android.Speech.Tts
 
     public class TextToSpeech
     {
-        /// <summary>What the engine spoke, oldest first.</summary>
+        // What the engine spoke, oldest first.
         public static List<string> Spoken { get; } = new List<string>();
 
         // Binding to the engine takes a moment: OnInit comes after the constructor has returned.

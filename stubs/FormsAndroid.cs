@@ -83,7 +83,7 @@ namespace Xamarin.Forms.Platform.Android
         public static int TabLayoutResource { get; set; }
         public static int ToolbarResource { get; set; }
 
-        /// <summary>The renderer made for an element of the page shown, or null.</summary>
+        // The renderer made for an element of the page shown, or null.
         public IVisualElementRenderer GetRenderer(Element element) => renderers.TryGetValue(element, out var renderer) ? renderer : null;
 
         // Shows the MainPage, and again each time it changes.

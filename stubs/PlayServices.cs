@@ -19,7 +19,7 @@ namespace Android.Gms.Common
     {
         public static GoogleApiAvailability Instance { get; } = new GoogleApiAvailability();
 
-        /// <summary>Setting: whether the device has Play services.</summary>
+        // Setting: whether the device has Play services.
         public bool Installed { get; set; } = true;
 
         public int IsGooglePlayServicesAvailable(Context context) => Installed ? ConnectionResult.Success : ConnectionResult.ServiceMissing;
@@ -39,7 +39,7 @@ namespace Firebase.Iid
     {
         public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
 
-        /// <summary>Setting: the device's current push token.</summary>
+        // Setting: the device's current push token.
         public string Token { get; set; }
     }
 
@@ -88,7 +88,7 @@ namespace Xamarin
 {
     public static class FormsGoogleMaps
     {
-        /// <summary>The config the app handed to Init.</summary>
+        // The config the app handed to Init.
         public static PlatformConfig Config { get; private set; }
 
         public static void Init(Activity activity, Bundle bundle, PlatformConfig config) => Config = config;

@@ -25,14 +25,11 @@ using SBASAdmin.Helpers;
 using SBASAdmin.Pages.Dashboard;
 using SBASAdmin.Services;
 using SBASAdmin.Views;
-using welreBex.Droid;
 using Xamarin.Forms;
 using Xamarin.Forms.GoogleMaps;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 using Application = Xamarin.Forms.Application;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace welreBex.Droid.Tests
 {
@@ -51,8 +48,8 @@ namespace welreBex.Droid.Tests
 
         static Dictionary<string, string> Data(int count)
         {
-            var data = new Dictionary<string, string> { ["sound"] = "bell.mp3", ["route"] = "4", ["bus"] = "12", ["stop"] = "9", ["title"] = "Bus late", ["message"] = "Route 4 is late" };
-            return data.Take(count).ToDictionary(p => p.Key, p => p.Value);
+            var values = new[] { "bell.mp3", "4", "12", "9", "Bus late", "Route 4 is late" };
+            return values.Take(count).Select((v, i) => i).ToDictionary(i => i == 0 ? "sound" : "key" + i, i => values[i]);
         }
 
         [Fact]
@@ -109,14 +106,8 @@ namespace welreBex.Droid.Tests
             Assert.True(activity.IsPlayServicesAvailable());
 
             GoogleApiAvailability.Instance.Installed = false;
-            try
-            {
-                Assert.False(activity.IsPlayServicesAvailable());
-            }
-            finally
-            {
-                GoogleApiAvailability.Instance.Installed = true;
-            }
+            Assert.False(activity.IsPlayServicesAvailable());
+            GoogleApiAvailability.Instance.Installed = true;
         }
 
 #pragma warning disable CS0612
