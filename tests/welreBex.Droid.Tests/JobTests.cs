@@ -266,6 +266,8 @@ namespace welreBex.Droid.Tests
                 Application.Current.MainPage = page;
                 Assert.Equal(ScreenOrientation.Landscape, activity.RequestedOrientation);
             }
+            Application.Current.MainPage = new DataInfoPage();
+            Assert.Equal(ScreenOrientation.User, activity.RequestedOrientation);
 
             var tv = Start(tv: true);
             Assert.Equal(ScreenOrientation.Landscape, tv.RequestedOrientation);

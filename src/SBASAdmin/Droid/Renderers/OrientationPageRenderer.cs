@@ -41,7 +41,7 @@ namespace SBASAdmin.Droid.Renderers
                 return;
             }
 
-            if (Application.Current.MainPage.Navigation is DataInfoPage || Application.Current.MainPage is LoginPage)
+            if (Application.Current.MainPage is DataInfoPage || Application.Current.MainPage is LoginPage)
             {
                 activity.RequestedOrientation = Android.Content.PM.ScreenOrientation.User;
                 return;
