@@ -49,7 +49,7 @@ namespace welreBex.Droid.Tests
         static Dictionary<string, string> Data(int count)
         {
             var values = new[] { "bell.mp3", "4", "12", "9", "Bus late", "Route 4 is late" };
-            return values.Take(count).Select((v, i) => i).ToDictionary(i => i == 0 ? "sound" : "key" + i, i => values[i]);
+            return Enumerable.Range(0, count).ToDictionary(i => i == 0 ? "sound" : "key" + i, i => values[i]);
         }
 
         [Fact]
