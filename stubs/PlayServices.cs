@@ -71,8 +71,6 @@ namespace Firebase.Messaging
 
         public class Notification
         {
-            public string Title { get; set; }
-            public string Body { get; set; }
         }
     }
 
