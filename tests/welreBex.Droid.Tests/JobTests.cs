@@ -48,8 +48,8 @@ namespace welreBex.Droid.Tests
 
         static Dictionary<string, string> Data(int count)
         {
-            var values = new[] { "bell.mp3", "4", "12", "9", "Bus late", "Route 4 is late" };
-            return Enumerable.Range(0, count).ToDictionary(i => i == 0 ? "sound" : "key" + i, i => values[i]);
+            var values = new[] { ("sound", "bell.mp3"), ("title", "Bus late"), ("message", "Route 4 is late"), ("route", "4"), ("stop", "12"), ("bus", "9"), ("driver", "Ravi") };
+            return values.Take(count).ToDictionary(v => v.Item1, v => v.Item2);
         }
 
         [Fact]
@@ -154,6 +154,12 @@ namespace welreBex.Droid.Tests
                 Assert.Empty(manager.Channels);
                 Assert.Equal(NotificationVisibility.Public, posted.Visibility);
             }
+
+            var silent = Data(7);
+            silent.Remove("sound");
+            manager.Active.Clear();
+            new MyFirebaseMessagingService().OnMessageReceived(new RemoteMessage(silent, new RemoteMessage.Notification()));
+            Assert.Null(Assert.Single(manager.Active.Values).Sound);
         }
 
         [Fact]
@@ -216,6 +222,11 @@ namespace welreBex.Droid.Tests
             var chooser = activity.StartedActivities.Last();
             Assert.Equal(Intent.ActionChooser, chooser.Action);
             Assert.Equal((Intent.ActionView, "file://" + path.Replace(" ", "%20"), "application/pdf"), (chooser.Target.Action, chooser.Target.Data.ToString(), chooser.Target.Type));
+
+            var full = Directory.CreateTempSubdirectory().FullName;
+            File.WriteAllText(Path.Combine(full, "SBAS Admin Exports"), "");
+            Android.OS.Environment.ExternalStorageDirectory = new Java.IO.File(full);
+            Assert.ThrowsAny<IOException>(() => save.Save("report.pdf", "application/pdf", new MemoryStream(new byte[] { 7 })));
         }
 
         [Fact]

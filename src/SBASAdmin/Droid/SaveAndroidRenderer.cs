@@ -46,10 +46,16 @@ namespace SBASAdmin.Droid
             try
             {
                 var outs = new Java.IO.FileOutputStream(file);
-                outs.Write(stream.ToArray());
+                try
+                {
+                    outs.Write(stream.ToArray());
 
-                outs.Flush();
-                outs.Close();
+                    outs.Flush();
+                }
+                finally
+                {
+                    outs.Close();
+                }
                 // HTML exports are only written and never opened here.
                 if (file.Exists() && contentType != "application/html")
                 {
@@ -66,6 +72,7 @@ namespace SBASAdmin.Droid
             catch (Exception e)
             {
                 exception = e.ToString();
+                throw;
             }
         }
 

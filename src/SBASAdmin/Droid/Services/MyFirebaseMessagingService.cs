@@ -25,9 +25,9 @@ namespace SBASAdmin.Droid.Services
 
             if (message.Data.Values.Count > 5)
             {
-                // Title and message are read by position, values 4 and 5, so the sender's key
-                // order must stay fixed; "sound" is read by key.
-                SendNotification(message.Data["sound"], message.Data.Values.ElementAt(4), message.Data.Values.ElementAt(5));
+                // Title, message and "sound" are read by key; a message without a sound plays none.
+                message.Data.TryGetValue("sound", out var sound);
+                SendNotification(sound, message.Data["title"], message.Data["message"]);
                 return;
             }
         }
@@ -53,9 +53,9 @@ namespace SBASAdmin.Droid.Services
             };
             MessagingCenter.Send(data, "NotificationData");
             // The raw resource name is the file name without ".mp3"; "bell.mp3" becomes raw/bell.
-            sound = sound.Replace(".mp3", "");
+            sound = sound?.Replace(".mp3", "");
 
-            Android.Net.Uri soundUri = Android.Net.Uri.Parse("android.resource://com.evmemex.welreBex/raw/" + sound);
+            Android.Net.Uri soundUri = sound == null ? null : Android.Net.Uri.Parse("android.resource://com.evmemex.welreBex/raw/" + sound);
 
             var notificationBuilder = new Notification.Builder(this)
                    .SetContentTitle(title)
