@@ -364,6 +364,9 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
+        Lollipop = 21,
+        M = 23,
+        O = 26
     }
 
     public static class Build

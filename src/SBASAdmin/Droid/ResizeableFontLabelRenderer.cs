@@ -28,7 +28,7 @@ namespace SBASAdmin.Droid
                 // This cast assumes the renderer is only registered for ResizeableFontLabel; any
                 // other Label gives null and the next lines throw.
                 var lbl = e.NewElement as ResizeableFontLabel;
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+                if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.O)
                 {
                     Control.SetLines(lbl.LineNumber);
                     // Auto-size runs from 1 to FontSize in steps of 1, so a FontSize of 14 allows

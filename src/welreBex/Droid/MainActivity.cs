@@ -45,7 +45,7 @@ namespace welreBex.Droid
             window.ClearFlags(WindowManagerFlags.TranslucentStatus); // Clear the flag of transparent navigation bar and status bar
             window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds); // Draw status bar background
             //设置状态栏的颜色
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 window.SetStatusBarColor(Palette.AltTheme.ToAndroid());
             }

@@ -69,11 +69,11 @@ namespace SBASAdmin.Droid.Services
 
             // Before API 26 lock-screen visibility is set on the builder; from API 26 it is set on
             // the channel.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21 && (int)Android.OS.Build.VERSION.SdkInt < 26)
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.Lollipop && Android.OS.Build.VERSION.SdkInt < Android.OS.BuildVersionCodes.O)
             {
                 notificationBuilder.SetVisibility(NotificationVisibility.Public);
             }
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.O)
             {
                 AudioAttributes attributes = null;
                 attributes = new AudioAttributes.Builder()

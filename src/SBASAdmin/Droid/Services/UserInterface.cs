@@ -24,7 +24,7 @@ namespace SBASAdmin.Droid.Services
             window.ClearFlags(WindowManagerFlags.TranslucentStatus); // Clear the flag of transparent navigation bar and status bar
             window.AddFlags(WindowManagerFlags.DrawsSystemBarBackgrounds); // Draw status bar background
             //设置状态栏的颜色
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 21)
+            if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 window.SetStatusBarColor(background.ToAndroid());
             }
@@ -35,7 +35,7 @@ namespace SBASAdmin.Droid.Services
 
         private void ChangeStatusBarTextColor(bool isDark)
         {
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 // Other UI visibility flags are read first so only the light-status-bar bit
                 // changes.
