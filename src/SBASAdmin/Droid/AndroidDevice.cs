@@ -15,9 +15,7 @@ namespace SBASAdmin.Droid
         /// </summary>
         public string GetIdentifier()
         {
-            var id = Secure.GetString(Forms.Context.ContentResolver, Secure.AndroidId);
-
-            return id;
+            return Secure.GetString(Forms.Context.ContentResolver, Secure.AndroidId);
         }
     }
 }

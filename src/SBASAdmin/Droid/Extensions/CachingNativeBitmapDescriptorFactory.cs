@@ -17,8 +17,7 @@ namespace SBASAdmin.Droid.Extensions
             // Descriptors without an Id are converted fresh on every call and never cached.
             if (!string.IsNullOrEmpty(descriptor.Id))
             {
-                var bitmapDescriptor = _cache.GetOrAdd(descriptor.Id, _ => defaultFactory.ToNative(descriptor));
-                return bitmapDescriptor;
+                return _cache.GetOrAdd(descriptor.Id, _ => defaultFactory.ToNative(descriptor));
             }
 
             return defaultFactory.ToNative(descriptor);

@@ -25,8 +25,6 @@ namespace SBASAdmin.Droid.Renderers
 
             var activity = (Android.App.Activity)this.Context;
 
-            var currentPage = Application.Current.MainPage;
-
             // On TV every page is landscape.
             if (Device.Idiom == TargetIdiom.TV)
             {

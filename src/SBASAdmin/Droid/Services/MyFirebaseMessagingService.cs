@@ -75,8 +75,7 @@ namespace SBASAdmin.Droid.Services
             }
             if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.O)
             {
-                AudioAttributes attributes = null;
-                attributes = new AudioAttributes.Builder()
+                AudioAttributes attributes = new AudioAttributes.Builder()
                  .SetContentType(AudioContentType.Unknown)
                  .SetUsage(AudioUsageKind.Notification)
                  .Build();
